@@ -1,0 +1,155 @@
+using OutlookCalIFConsole.Interface.Settings;
+using OutlookCalIFConsole.Interface.Event;
+using System;
+
+namespace OutlookCalIFConsole.MWBData.SpecialEvent
+{
+    /// <summary>
+    /// Memorial special event; location and week come from the owning week, which must be set
+    /// before GetEventLocation is called.
+    /// </summary>
+    public class MemorialInfo: EventBase
+    {
+        #region Private Variables
+        private string _EventTitle;
+        private string _Chairman;
+        private string _PrayerOpen;
+        private string _PrayerClose;
+        private string _VideoConferenceHost;
+        private string _VideoConferenceCohost;
+        private string _ZoomAttendant;
+        private string _Speaker;
+        private string _Theme;
+        #endregion
+
+        #region Elements
+        public string EventTitle
+        {
+            get { return _EventTitle; }
+            set { _EventTitle = value; }
+        }
+        public string Chairman
+        {
+            get { return _Chairman; }
+            set { _Chairman = value; }
+        }
+        public string PrayerOpen
+        {
+            get { return _PrayerOpen; }
+            set { _PrayerOpen = value; }
+        }
+        public string PrayerClose
+        {
+            get { return _PrayerClose; }
+            set { _PrayerClose = value; }
+        }
+        public string VideoConferenceHost
+        {
+            get { return _VideoConferenceHost; }
+            set { _VideoConferenceHost = value; }
+        }
+        public string VideoConferenceCohost
+        {
+            get { return _VideoConferenceCohost; }
+            set { _VideoConferenceCohost = value; }
+        }
+        public string ZoomAttendant
+        {
+            get { return _ZoomAttendant; }
+            set { _ZoomAttendant = value; }
+        }
+        public string Speaker
+        {
+            get { return _Speaker; }
+            set { _Speaker = value; }
+        }
+        public string Theme
+        {
+            get { return _Theme; }
+            set { _Theme = value;}
+        }
+        #endregion
+
+        #region Properties
+        /// <summary>
+        /// Not serialized; it must be assigned after loading or GetEventLocation throws.
+        /// </summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public EventWeek Week
+        {
+            get { return _Week; }
+            set { _Week = value; }
+        }
+        #endregion
+        #region Variables
+        private EventWeek _Week;
+        #endregion
+
+        #region Constructor
+        public MemorialInfo()
+        {
+            // Default title used when the XML gives none.
+            _EventTitle = "Memorial";
+            _Chairman = "";
+            _PrayerOpen = "";
+            _PrayerClose = "";
+            _VideoConferenceHost = "";
+            _VideoConferenceCohost = "";
+            _ZoomAttendant = "";
+            _Speaker = "";
+            _Theme = "";
+        }
+        #endregion
+
+        #region Overrides
+        public override string GetBodyString(SettingsBase oSettings)
+        {
+            return GetBodyString((SettingsMWB)oSettings);
+        }
+
+        public override bool IsSpecialEvent()
+        {
+            return true;
+        }
+        /// <summary>
+        /// Always timed, even when the week itself is marked all-day.
+        /// </summary>
+        public override bool IsAllDayEvent()
+        {
+            return false;
+        }
+        public override string GetEventLocation()
+        {
+            return Week.GetEventLocation();
+        }
+        #endregion
+
+        #region private
+        /// <summary>
+        /// Opening roles, then theme and speaker, then closing prayer, each separated by a blank
+        /// line.
+        /// </summary>
+        private string GetBodyString(SettingsMWB oSettings)
+        {
+            string Body = string.Empty;
+
+            EventWeek.AddToEventItemBody(ref Body, "IDS_TPL_MWB_GOOGLE_CHAIRMAN", oSettings, Chairman);
+            EventWeek.AddToEventItemBody(ref Body, "IDS_TPL_MWB_GOOGLE_PRAYER", oSettings, PrayerOpen);
+
+            EventWeek.AddToEventItemBody(ref Body, "IDS_TPL_MWB_GOOGLE_HOST", oSettings, VideoConferenceHost);
+            EventWeek.AddToEventItemBody(ref Body, "IDS_TPL_MWB_GOOGLE_COHOST", oSettings, VideoConferenceCohost);
+            EventWeek.AddToEventItemBody(ref Body, "IDS_TPL_MWB_GOOGLE_ZOOM_ATTENDANT", oSettings, ZoomAttendant);
+
+            Body += Environment.NewLine;
+
+            EventWeek.AddToEventItemBody(ref Body, "IDS_TPL_PTS_OUTLOOK_THEME", oSettings, Theme);
+            EventWeek.AddToEventItemBody(ref Body, "IDS_TPL_PTS_OUTLOOK_SPEAKER", oSettings, Speaker);
+
+            Body += Environment.NewLine;
+            EventWeek.AddToEventItemBody(ref Body, "IDS_TPL_MWB_GOOGLE_PRAYER", oSettings, PrayerClose);
+
+            return Body;
+        }
+        #endregion
+    }
+}
