@@ -16,10 +16,12 @@ namespace OutlookCalIFConsole
         #region Variables
         private string _CalendarEventsPath;
         private EventsFileType _EventsType;
+        private string _GraphUrl;
+        private string _CalendarInfoPath;
         #endregion
 
         #region Options
-        [Option("events", Required = true, HelpText = "The events file (XML) to write into the calendar.")]
+        [Option("events", Required = true, SetName = "events", HelpText = "The events file (XML) to write into the calendar.")]
         public string CalendarEventsPath
         {
             get { return _CalendarEventsPath; }
@@ -31,6 +33,18 @@ namespace OutlookCalIFConsole
             get { return _EventsType; }
             set { _EventsType = value; }
         }
+        [Option("graphurl", Default = "https://graph.microsoft.com/v1.0", HelpText = "Where Microsoft Graph is.")]
+        public string GraphUrl
+        {
+            get { return _GraphUrl; }
+            set { _GraphUrl = value; }
+        }
+        [Option("calendarinfo", Required = true, SetName = "calendarinfo", HelpText = "List the user's calendars into this CalendarInfo file.")]
+        public string CalendarInfoPath
+        {
+            get { return _CalendarInfoPath; }
+            set { _CalendarInfoPath = value; }
+        }
         #endregion
 
         #region Constructor
@@ -38,6 +52,8 @@ namespace OutlookCalIFConsole
         {
             _CalendarEventsPath = "";
             _EventsType = EventsFileType.MWB;
+            _GraphUrl = "";
+            _CalendarInfoPath = "";
         }
         #endregion
     }
