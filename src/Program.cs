@@ -50,6 +50,7 @@ namespace OutlookCalIFConsole
                     if (!Utilities.ReadMWBData(ref oDataMWB)) return 1;
                     // The file's labels stand first, so the defaults only fill in the IDs it lacks.
                     oDataMWB.Settings.SetDefaultLabels();
+                    await OutlookCalendar.WriteEvents(oClient, oDataMWB.Settings, oDataMWB.GetEvents());
                 }
             }
             catch (Exception Ex) when (Ex is ODataError || Ex is HttpRequestException)

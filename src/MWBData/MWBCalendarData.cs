@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
 
+using OutlookCalIFConsole.Interface.Event;
 using OutlookCalIFConsole.Interface.Settings;
 
 namespace OutlookCalIFConsole.MWBData
@@ -366,6 +367,29 @@ namespace OutlookCalIFConsole.MWBData
         {
             _Settings = new SettingsMWB();
             _Weeks = new List<EventWeek>();
+        }
+        #endregion
+
+        #region Methods
+        /// <summary>
+        /// The calendar entries of every week: the week itself (the midweek meeting) and the parts
+        /// that it holds and has turned on, each joined to its week first.
+        /// </summary>
+        public List<EventBase> GetEvents()
+        {
+            List<EventBase> listEvents = new List<EventBase>();
+            foreach (EventWeek oWeek in _Weeks)
+            {
+                oWeek.WeekendMeeting.Week = oWeek;
+                oWeek.MemorialInfo.Week = oWeek;
+                oWeek.BethelSpeakerServiceTalkInfo.Week = oWeek;
+
+                listEvents.Add(oWeek);
+                if (oWeek.WeekendMeeting.Included) listEvents.Add(oWeek.WeekendMeeting);
+                if (oWeek.Memorial) listEvents.Add(oWeek.MemorialInfo);
+                if (oWeek.BethelSpeakerServiceTalk) listEvents.Add(oWeek.BethelSpeakerServiceTalkInfo);
+            }
+            return listEvents;
         }
         #endregion
     }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.Json.Nodes;
 using System.Xml.Serialization;
 
 using OutlookCalIFConsole.OutlookCalendarInfo;
@@ -58,6 +59,63 @@ namespace OutlookCalIFConsole.Tests
         public void GraphNotAnsweringReturnsOne()
         {
             Assert.Equal(1, Run("--graphurl", "http://127.0.0.1:" + GraphStandIn.FreePort() + "/v1.0", "--calendarinfo", Path.GetTempFileName()));
+        }
+
+        private static string EventsFile(string xml)
+        {
+            string path = Path.GetTempFileName();
+            File.WriteAllText(path, xml);
+            return path;
+        }
+
+        private static string Tag(JsonNode calendarEvent)
+        {
+            return (string)calendarEvent["singleValueExtendedProperties"][0]["value"];
+        }
+
+        [Fact]
+        public void MWBFileReplacesItsOwnEntriesOnly()
+        {
+            using GraphStandIn graph = new GraphStandIn("Calendar");
+            string calendarId = graph.CalendarId("Calendar");
+            string mwb = @"<MWBCalendarData>
+  <Settings StartDate='2027-03-01' EndDate='2027-03-31'><CalendarID>" + calendarId + @"</CalendarID><CalendarEntryType>{0}</CalendarEntryType></Settings>
+  <Weeks>
+    <Week Date='2027-03-10' Title='Midweek Meeting'>
+      <Chairman>Mark White</Chairman><VideoConferenceHost>Luke Grey</VideoConferenceHost>
+      <WeekendMeeting Included='true' Date='2027-03-14' StartTime='10:00' Title='Weekend Meeting'/>
+    </Week>
+    <Week Date='2027-03-17' EventAllDay='true' Memorial='true'>
+      <Note>Circuit Assembly</Note>
+      <MemorialInfo Date='2027-03-18' StartTime='19:30' EventDuration='60'/>
+    </Week>
+  </Weeks>
+</MWBCalendarData>";
+            string ours = EventsFile(mwb.Replace("{0}", "MWB")), other = EventsFile(mwb.Replace("{0}", "Other"));
+
+            Assert.Equal(0, Run("--graphurl", graph.Url, "--events", ours));
+            Assert.Equal(0, Run("--graphurl", graph.Url, "--events", other));
+            Assert.Equal(0, Run("--graphurl", graph.Url, "--events", ours));
+
+            JsonArray events = graph.Events(calendarId);
+            Assert.Equal(4, events.Count(e => Tag(e) == "Other"));
+            Dictionary<string, JsonNode> written = events.Where(e => Tag(e) == "MWB").ToDictionary(e => (string)e["subject"]);
+            Assert.Equal(new[] { "Circuit Assembly", "Memorial", "Midweek Meeting", "Weekend Meeting" }, written.Keys.OrderBy(k => k));
+
+            JsonNode midweek = written["Midweek Meeting"];
+            Assert.Contains("Chairman: Mark White", (string)midweek["body"]["content"]);
+            Assert.Contains("Host: Luke Grey", (string)midweek["body"]["content"]);
+            Assert.Equal("2027-03-10T19:00:00", (string)midweek["start"]["dateTime"]);
+            Assert.Equal("2027-03-10T20:45:00", (string)midweek["end"]["dateTime"]);
+            Assert.False((bool)midweek["isAllDay"]);
+            Assert.Equal("2027-03-14T10:00:00", (string)written["Weekend Meeting"]["start"]["dateTime"]);
+            Assert.Equal("2027-03-18T20:30:00", (string)written["Memorial"]["end"]["dateTime"]);
+
+            JsonNode allDay = written["Circuit Assembly"];
+            Assert.True((bool)allDay["isAllDay"]);
+            Assert.Equal("2027-03-17T00:00:00", (string)allDay["start"]["dateTime"]);
+            Assert.Equal("2027-03-18T00:00:00", (string)allDay["end"]["dateTime"]);
+            Assert.Equal("String {686AF6C0-6843-49A9-B09D-BDFB45F535EA} Name GarriRia1", (string)allDay["singleValueExtendedProperties"][0]["id"]);
         }
     }
 }

@@ -41,8 +41,8 @@ namespace OutlookCalIFConsole.Interface.Settings
             _Labels.Add(new Label() { ID = "IDS_TPL_MWB_GOOGLE_AUX_CLASS_COUNSELLOR", Text = "Auxiliary Classroom Counsellor: {0}" });
             _Labels.Add(new Label() { ID = "IDS_TPL_MWB_GOOGLE_AUX_CLASS1_COUNSELLOR", Text = "Auxiliary Classroom Counsellor 1: {0}" });
             _Labels.Add(new Label() { ID = "IDS_TPL_MWB_GOOGLE_AUX_CLASS2_COUNSELLOR", Text = "Auxiliary Classroom Counsellor 2: {0}" });
-            _Labels.Add(new Label() { ID = "IDS_TPL_MWB_GOOGLE_DIGITAL_HOST", Text = "Host: {0}" });
-            _Labels.Add(new Label() { ID = "IDS_TPL_MWB_GOOGLE_DIGITAL_COHOST", Text = "Co-host: {0}" });
+            _Labels.Add(new Label() { ID = "IDS_TPL_MWB_GOOGLE_HOST", Text = "Host: {0}" });
+            _Labels.Add(new Label() { ID = "IDS_TPL_MWB_GOOGLE_COHOST", Text = "Co-host: {0}" });
             _Labels.Add(new Label() { ID = "IDS_TPL_MWB_GOOGLE_ZOOM_ATTENDANT", Text = "Zoom Attendant: {0}" });
             _Labels.Add(new Label() { ID = "IDS_TPL_MWB_GOOGLE_WEEKLY_BIBLE_READING", Text = "Weekly Bible Reading: {0}" });
             _Labels.Add(new Label() { ID = "IDS_TPL_MWB_GOOGLE_CBS_READER", Text = "Reader: {0}" });

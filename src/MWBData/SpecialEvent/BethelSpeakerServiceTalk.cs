@@ -105,6 +105,10 @@ namespace OutlookCalIFConsole.MWBData.SpecialEvent
         {
             return Week.GetEventLocation();
         }
+        public override string GetSubject()
+        {
+            return _EventTitle;
+        }
         #endregion
         #region private
         /// <summary>

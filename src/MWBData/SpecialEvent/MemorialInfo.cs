@@ -122,6 +122,10 @@ namespace OutlookCalIFConsole.MWBData.SpecialEvent
         {
             return Week.GetEventLocation();
         }
+        public override string GetSubject()
+        {
+            return _EventTitle;
+        }
         #endregion
 
         #region private
