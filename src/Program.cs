@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Net.Http;
 using System.Threading.Tasks;
 
@@ -9,6 +10,7 @@ using Microsoft.Graph.Models.ODataErrors;
 using SimpleLogger;
 
 using OutlookCalIFConsole.Interface;
+using OutlookCalIFConsole.Interface.Event;
 using OutlookCalIFConsole.MWBData;
 using OutlookCalIFConsole.SRRData;
 
@@ -43,6 +45,7 @@ namespace OutlookCalIFConsole
                 {
                     SRRCalendarData oDataSRR = null;
                     if (!Utilities.ReadSRRData(ref oDataSRR)) return 1;
+                    await OutlookCalendar.WriteEvents(oClient, oDataSRR.Settings, new List<EventBase>(oDataSRR.Events));
                 }
                 else
                 {

@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
 
+using Microsoft.Graph.Models;
+
 using OutlookCalIFConsole.Interface.Event;
 using OutlookCalIFConsole.Interface.Settings;
 
@@ -90,6 +92,20 @@ namespace OutlookCalIFConsole.SRRData
         public override string GetEventLocation()
         {
             return _Location;
+        }
+        /// <summary>
+        /// Tagged with the schedule type as well, under the second property ID that
+        /// SettingsSRR.GetFilterString searches.
+        /// </summary>
+        public override List<SingleValueLegacyExtendedProperty> GetExtendedProperties(SettingsBase oSettings)
+        {
+            List<SingleValueLegacyExtendedProperty> extendedProperties = base.GetExtendedProperties(oSettings);
+            extendedProperties.Add(new SingleValueLegacyExtendedProperty
+            {
+                Id = SettingsBase.Property_GarriRia2,
+                Value = ((SettingsSRR)oSettings).ScheduleType
+            });
+            return extendedProperties;
         }
         #endregion
     }

@@ -117,5 +117,32 @@ namespace OutlookCalIFConsole.Tests
             Assert.Equal("2027-03-18T00:00:00", (string)allDay["end"]["dateTime"]);
             Assert.Equal("String {686AF6C0-6843-49A9-B09D-BDFB45F535EA} Name GarriRia1", (string)allDay["singleValueExtendedProperties"][0]["id"]);
         }
+
+        [Fact]
+        public void SRRFileReplacesOnlyItsOwnScheduleType()
+        {
+            using GraphStandIn graph = new GraphStandIn("Calendar");
+            string calendarId = graph.CalendarId("Calendar");
+            // Eleven duties a file, so that what a run removes spans two of the stand-in's pages.
+            Func<string, string> srr = scheduleType => EventsFile(
+                "<SRRCalendarData><Settings StartDate='2027-03-01' EndDate='2027-03-31'><CalendarID>" + calendarId +
+                "</CalendarID><CalendarEntryType>SRR</CalendarEntryType><ScheduleType>" + scheduleType + "</ScheduleType></Settings><Events>" +
+                string.Concat(Enumerable.Range(1, 11).Select(day => "<Event Date='2027-03-" + day.ToString("00") + "' StartTime='18:30' Title='" + scheduleType +
+                                                                    "'><Location>Hall</Location><Body>Duty " + day + "</Body></Event>")) +
+                "</Events></SRRCalendarData>");
+            string sound = srr("Sound"), video = srr("Video");
+
+            Assert.Equal(0, Run("--graphurl", graph.Url, "--events", sound, "--type", "SRR"));
+            Assert.Equal(0, Run("--graphurl", graph.Url, "--events", video, "--type", "SRR"));
+            Assert.Equal(0, Run("--graphurl", graph.Url, "--events", sound, "--type", "SRR"));
+
+            JsonArray events = graph.Events(calendarId);
+            Assert.Equal(11, events.Count(e => (string)e["subject"] == "Sound"));
+            Assert.Equal(11, events.Count(e => (string)e["subject"] == "Video"));
+            JsonNode first = events.Single(e => (string)e["subject"] == "Sound" && (string)e["start"]["dateTime"] == "2027-03-01T18:30:00");
+            Assert.Equal("Duty 1", (string)first["body"]["content"]);
+            Assert.Equal("Hall", (string)first["location"]["displayName"]);
+            Assert.Equal(new[] { "SRR", "Sound" }, first["singleValueExtendedProperties"].AsArray().Select(p => (string)p["value"]));
+        }
     }
 }
