@@ -49,45 +49,10 @@ namespace OutlookCalIFConsole.MWBData
     }
 
     /// <summary>
-    /// A numbered item of the Living as Christians section.
+    /// A numbered item of the Living as Christians section: the same parts as an Item.
     /// </summary>
-    public class ItemLAC
+    public class ItemLAC : Item
     {
-        #region Variables
-        private string _Name;
-        private int _Time;
-        private string _Theme;
-        #endregion
-
-        #region Elements
-        [XmlElement]
-        public string Name
-        {
-            get { return _Name; }
-            set { _Name = value; }
-        }
-        [XmlElement]
-        public int Time
-        {
-            get { return _Time; }
-            set { _Time = value; }
-        }
-        [XmlElement]
-        public string Theme
-        {
-            get { return _Theme; }
-            set { _Theme = value; }
-        }
-        #endregion
-
-        #region Constructor
-        public ItemLAC()
-        {
-            _Name = "";
-            _Time = 0;
-            _Theme = "";
-        }
-        #endregion
     }
 
     /// <summary>

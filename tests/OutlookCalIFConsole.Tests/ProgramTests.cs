@@ -79,7 +79,7 @@ namespace OutlookCalIFConsole.Tests
             using GraphStandIn graph = new GraphStandIn("Calendar");
             string calendarId = graph.CalendarId("Calendar");
             string mwb = @"<MWBCalendarData>
-  <Settings StartDate='2027-03-01' EndDate='2027-03-31'><CalendarID>" + calendarId + @"</CalendarID><CalendarEntryType>{0}</CalendarEntryType></Settings>
+  <Settings StartDate='2027-03-01' EndDate='2027-03-31'><CalendarID>" + calendarId + @"</CalendarID><CalendarEntryType>{0}</CalendarEntryType><ExcludeSpecialEvents>{1}</ExcludeSpecialEvents></Settings>
   <Weeks>
     <Week Date='2027-03-10' Title='Midweek Meeting'>
       <Chairman>Mark White</Chairman><VideoConferenceHost>Luke Grey</VideoConferenceHost>
@@ -87,18 +87,19 @@ namespace OutlookCalIFConsole.Tests
     </Week>
     <Week Date='2027-03-17' EventAllDay='true' Memorial='true'>
       <Note>Circuit Assembly</Note>
-      <MemorialInfo Date='2027-03-18' StartTime='19:30' EventDuration='60'/>
+      <MemorialInfo Date='2027-03-18' StartTime='19:30' EventDuration='60' SetReminder='true' ReminderMinutes='1440'/>
     </Week>
   </Weeks>
 </MWBCalendarData>";
-            string ours = EventsFile(mwb.Replace("{0}", "MWB")), other = EventsFile(mwb.Replace("{0}", "Other"));
+            string ours = EventsFile(string.Format(mwb, "MWB", "false")), other = EventsFile(string.Format(mwb, "Other", "true"));
 
             Assert.Equal(0, Run("--graphurl", graph.Url, "--events", ours));
             Assert.Equal(0, Run("--graphurl", graph.Url, "--events", other));
             Assert.Equal(0, Run("--graphurl", graph.Url, "--events", ours));
 
             JsonArray events = graph.Events(calendarId);
-            Assert.Equal(4, events.Count(e => Tag(e) == "Other"));
+            // The other file leaves out its special events: the all-day week and the Memorial.
+            Assert.Equal(new[] { "Midweek Meeting", "Weekend Meeting" }, events.Where(e => Tag(e) == "Other").Select(e => (string)e["subject"]).OrderBy(k => k));
             Dictionary<string, JsonNode> written = events.Where(e => Tag(e) == "MWB").ToDictionary(e => (string)e["subject"]);
             Assert.Equal(new[] { "Circuit Assembly", "Memorial", "Midweek Meeting", "Weekend Meeting" }, written.Keys.OrderBy(k => k));
 
@@ -108,8 +109,12 @@ namespace OutlookCalIFConsole.Tests
             Assert.Equal("2027-03-10T19:00:00", (string)midweek["start"]["dateTime"]);
             Assert.Equal("2027-03-10T20:45:00", (string)midweek["end"]["dateTime"]);
             Assert.False((bool)midweek["isAllDay"]);
+            Assert.False((bool)midweek["isReminderOn"]);
+            Assert.Equal("normal", (string)midweek["sensitivity"]);
             Assert.Equal("2027-03-14T10:00:00", (string)written["Weekend Meeting"]["start"]["dateTime"]);
             Assert.Equal("2027-03-18T20:30:00", (string)written["Memorial"]["end"]["dateTime"]);
+            Assert.True((bool)written["Memorial"]["isReminderOn"]);
+            Assert.Equal(1440, (int)written["Memorial"]["reminderMinutesBeforeStart"]);
 
             JsonNode allDay = written["Circuit Assembly"];
             Assert.True((bool)allDay["isAllDay"]);
@@ -126,7 +131,7 @@ namespace OutlookCalIFConsole.Tests
             // Eleven duties a file, so that what a run removes spans two of the stand-in's pages.
             Func<string, string> srr = scheduleType => EventsFile(
                 "<SRRCalendarData><Settings StartDate='2027-03-01' EndDate='2027-03-31'><CalendarID>" + calendarId +
-                "</CalendarID><CalendarEntryType>SRR</CalendarEntryType><ScheduleType>" + scheduleType + "</ScheduleType></Settings><Events>" +
+                "</CalendarID><CalendarEntryType>SRR</CalendarEntryType><SetCalendarPrivate>true</SetCalendarPrivate><ScheduleType>" + scheduleType + "</ScheduleType></Settings><Events>" +
                 string.Concat(Enumerable.Range(1, 11).Select(day => "<Event Date='2027-03-" + day.ToString("00") + "' StartTime='18:30' Title='" + scheduleType +
                                                                     "'><Location>Hall</Location><Body>Duty " + day + "</Body></Event>")) +
                 "</Events></SRRCalendarData>");
@@ -142,6 +147,7 @@ namespace OutlookCalIFConsole.Tests
             JsonNode first = events.Single(e => (string)e["subject"] == "Sound" && (string)e["start"]["dateTime"] == "2027-03-01T18:30:00");
             Assert.Equal("Duty 1", (string)first["body"]["content"]);
             Assert.Equal("Hall", (string)first["location"]["displayName"]);
+            Assert.Equal("private", (string)first["sensitivity"]);
             Assert.Equal(new[] { "SRR", "Sound" }, first["singleValueExtendedProperties"].AsArray().Select(p => (string)p["value"]));
         }
     }
