@@ -536,14 +536,13 @@ namespace OutlookCalIFConsole.MWBData
         }
         public static void AddToEventItemBody(ref string strItemBody, string strLabelID, SettingsMWB oSettings, string strValue)
         {
-            Label currentLabel = oSettings.Labels.FirstOrDefault(o => o.ID == strLabelID); ;
+            Label currentLabel = oSettings.Labels.FirstOrDefault(o => o.ID == strLabelID);
             if (currentLabel != null)
             {
-                string java_str = currentLabel.Text;
                 // Skipped when the value is empty, so the label appears only for an assigned role.
                 if (strValue != string.Empty)
                 {
-                    strItemBody += String.Format(java_str, strValue);
+                    strItemBody += String.Format(currentLabel.Text, strValue);
                     strItemBody += Environment.NewLine;
                 }
             }
