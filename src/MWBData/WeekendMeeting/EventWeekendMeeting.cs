@@ -38,7 +38,11 @@ namespace OutlookCalIFConsole.MWBData.WeekendMeeting
         /// read it and would throw while it is null.
         /// </summary>
         [XmlIgnore()]
-        public EventWeek Week;
+        public EventWeek Week
+        {
+            get { return _Week; }
+            set { _Week = value; }
+        }
         #endregion
 
         #region Variables
@@ -57,8 +61,7 @@ namespace OutlookCalIFConsole.MWBData.WeekendMeeting
         }
         public override bool IsAllDayEvent()
         {
-            Boolean Result = Week.EventAllDay;
-            return Result;
+            return Week.EventAllDay;
         }
         public override string GetBodyString(SettingsBase oSettings)
         {
