@@ -332,10 +332,6 @@ namespace OutlookCalIFConsole.MWBData
         private string GetBodyString(SettingsMWB oSettings)
         {
             string eventBody = string.Empty;
-            string studyNumber = string.Empty;
-
-            // Get the "study" number
-            Label label = oSettings.Labels.FirstOrDefault(o => o.ID == "IDS_TPL_MWB_GOOGLE_STUDY_NUMBER");
 
             try
             {
