@@ -20,7 +20,7 @@ namespace OutlookCalIFConsole.Interface.Settings
         [XmlIgnore()]
         public static readonly string Property_GarriRia2 = "String {D55398FA-9B32-4418-93E6-90E24353A71A} Name GarriRia2";
 
-        #region Elements
+        #region Variables
         private DateTime _StartDate;
         private DateTime _EndDate;
         private string _CalendarID;
@@ -30,7 +30,7 @@ namespace OutlookCalIFConsole.Interface.Settings
         private Reminder _Reminder;
         #endregion
 
-        #region Element
+        #region Elements
         [XmlAttribute(DataType = "date")]
         public DateTime StartDate
         {
